@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class GenerateEnemies : MonoBehaviour {
+    
+	public GameObject enemy;
+	internal float fireRate = 2f;
+	internal float nextEnemy ;
+	private Transform position;
+	
+	void  Start (){
+	
+	 }
+	
+	void  Update (){
+	if(Time.time > nextEnemy)
+		{
+			nextEnemy = Time.time + fireRate; 
+			GameObject startPoint = GameObject.Find("EnemyPosition");
+			GameObject clone = (GameObject)Instantiate(enemy,startPoint.transform.position,startPoint.transform.rotation);
+			
+		} 
+		
+		
+	 }
+}
