@@ -17,7 +17,7 @@ public class ComponentTests {
 		return new GameObject(name);
 	}
 
-	static string Output (Action action)
+	internal static string Output (Action action)
 	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
