@@ -345,11 +345,6 @@ namespace UnityEngine {
 		{
 			return new Vector3(a.V * d);
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion {

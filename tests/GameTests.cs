@@ -59,7 +59,7 @@ public class GameTests {
 		Transform camera = GameObject.Find("BackgroundCamera").transform;
 		Vector3 before = camera.position;
 		Play("wait 1");
-		Assert.NotEqual(before.ToString(), camera.position.ToString());
+		Assert.NotEqual(before, camera.position);
 		Vector3 radius = camera.position - GameObject.Find("BackgroundTarget").transform.position;
 		Assert.Equal(2900, radius.x * radius.x + radius.y * radius.y + radius.z * radius.z, 0);
 
