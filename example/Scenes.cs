@@ -1,5 +1,6 @@
 // The scenes that the scripts load by name, built out of GameObjects with the game's own components
-// wired as the scripts expect. A box and a Renderer stand in for each model or button (no art).
+// wired as the scripts expect. A Renderer stands in for each model or button (no art), a box
+// collider for what the scripts raycast or collide with.
 // Each HUD camera looks along +z with its buttons 10 units ahead; the world of main_scene lies far
 // below its HUD, so a ray from the HUD camera meets HUD buttons only.
 using UnityEngine;
