@@ -97,6 +97,8 @@ public class GameControllerScript : MonoBehaviour {
 	}
 	void OnDisable()
 	{
+		EventBroadcaster.HeliDestroyedEventMsg -= HeliDestroyed;
+		EventBroadcaster.NewLevelStartedEvent -= NewLevelStarted;
 	}
 
 	// Update is called once per frame
@@ -115,12 +117,12 @@ public class GameControllerScript : MonoBehaviour {
 		}
 		
 		// IsLevelCompleted latches, so StartNewLevel runs once per level until InitializeLevel
-		// clears it. Game over needs health strictly below zero.
+		// clears it. Game over comes once health is down to zero.
 		if(Constants.PlayerHealth > 0 && !Constants.IsLevelCompleted && noOfHelisDestroyed == taregetNoOfLevelHelis)
 		{
 						Constants.IsLevelCompleted = true;
 			StartNewLevel ();
-				}else if(Constants.PlayerHealth < 0 && !Constants.isGameOver)
+				}else if(Constants.PlayerHealth <= 0 && !Constants.isGameOver)
 		{
 			GameOver ();
 		}

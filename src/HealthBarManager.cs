@@ -12,6 +12,10 @@ public class HealthBarManager : MonoBehaviour {
 		EventBroadcaster.BulletCollidingPlayer+=ManageHealthBar;
 	}
 	
+	void OnDestroy () {
+		EventBroadcaster.BulletCollidingPlayer-=ManageHealthBar;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 	

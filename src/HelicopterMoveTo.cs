@@ -37,15 +37,15 @@ public class HelicopterMoveTo : MonoBehaviour {
 		heliInitialPositions = GameObject.Find("HeliPositions").GetComponent<HeliPositionsController>().heliInitialPositions;
 		heliFireTimer = CreateTimer(0.1f);
 		heliFireDurationTimer = CreateTimer(2);
-		int heliInitialPositionIndex = Random.Range(0, heliInitialPositions.Length - 1);
+		int heliInitialPositionIndex = Random.Range(0, heliInitialPositions.Length);
 		gameObject.transform.position =   heliInitialPositions[heliInitialPositionIndex].position;
 
-		heliPositionIndex = Random.Range(0, heliPositionsAvailableIndexes.Count - 1);
+		heliPositionIndex = Random.Range(0, heliPositionsDictionary.Count);
 
 		
 		while(!heliPositionsDictionary[heliPositionIndex])
 		{
-			heliPositionIndex = Random.Range(0, heliPositionsDictionary.Count - 1);
+			heliPositionIndex = Random.Range(0, heliPositionsDictionary.Count);
 			Debug.Log("inside hereeeeeeeeeeeeeeeeeeeee");
 		}
 		heliPositionsDictionary[heliPositionIndex] = false;
@@ -107,11 +107,11 @@ public class HelicopterMoveTo : MonoBehaviour {
 		heliFireDurationTimer.Stop();
 		int previousPositionIndex = heliPositionIndex;
 		
-		heliPositionIndex = Random.Range(0, heliPositionsDictionary.Count - 1);
+		heliPositionIndex = Random.Range(0, heliPositionsDictionary.Count);
 		
 		while(!heliPositionsDictionary[heliPositionIndex])
 		{
-			heliPositionIndex = Random.Range(0, heliPositionsDictionary.Count - 1);
+			heliPositionIndex = Random.Range(0, heliPositionsDictionary.Count);
 		}
 		heliPositionsDictionary[previousPositionIndex] = true;
 		heliPositionsDictionary[heliPositionIndex] = false;

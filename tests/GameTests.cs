@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -35,12 +37,14 @@ public class GameTests {
 		return line.Split(' ').Count(word => word == name);
 	}
 
-	static void WaitFor (System.Func<bool> done)
+	static void WaitFor (System.Func<bool> done, string wait = "wait 1")
 	{
 		for (int i = 0; i < 120 && !done(); i++)
-			Play("wait 1");
+			Play(wait);
 		Assert.True(done());
 	}
+
+	static HelicopterMoveTo[] Helis { get { return Engine.Objects().Select(o => o.GetComponent<HelicopterMoveTo>()).Where(h => h != null).ToArray(); } }
 
 	static GameControllerScript Game { get { return GameObject.Find("GameController").GetComponent<GameControllerScript>(); } }
 
@@ -160,18 +164,19 @@ public class GameTests {
 		Assert.Contains("sound: Gunship(Clone) Play HeliEngine", output);
 		Transform rotor = GameObject.Find("RotorFront").transform;
 		Quaternion turn = rotor.rotation;
-		Assert.Contains("HeliBullet(Clone)", Play("wait 2.5"));
+		HelicopterMoveTo[] helis = Helis;
+		WaitFor(() => helis.All(heli => System.Math.Abs(heli.transform.position.x) < 0.001f && heli.transform.forward.z < -0.99f), "wait 0.1");
+		Assert.Equal(2, helis.Select(h => h.transform.position.z).Distinct().Count());
+		Assert.Contains("HeliBullet(Clone)", Play("wait 0.5"));
 		Assert.Contains("sound: SoundManager PlayOneShot HeliGunSound", output);
 		Assert.NotEqual(turn, rotor.rotation);
-		HelicopterMoveTo[] helis = Engine.Objects().Select(o => o.GetComponent<HelicopterMoveTo>()).Where(h => h != null).ToArray();
-		Assert.Equal(2, helis.Select(h => h.transform.position.z).Distinct().Count());
-		foreach (HelicopterMoveTo heli in helis)
-		{
-			Assert.Equal(0, heli.transform.position.x, 3);
-			Assert.True(heli.transform.forward.z < -0.99f);
-		}
 		Play("wait 3");
 		Assert.True(Constants.PlayerHealth < 500);
+		// With only the last attack position free, the next helicopter to move takes it.
+		Dictionary<int, bool> free = GameObject.Find("HeliPositions").GetComponent<HeliPositionsController>().heliPositionsDictionary;
+		foreach (int i in free.Keys.ToArray())
+			free[i] = i == 11;
+		Assert.True(Task.Run(() => WaitFor(() => !free[11], "wait 0.1")).Wait(10000));
 	}
 
 	[Fact]
@@ -209,14 +214,14 @@ public class GameTests {
 		Assert.True(holes > 0 && holes % 2 == 0);
 		Assert.Contains("sound: SoundManager PlayOneShot PlayerGunSound", output);
 		Play("wait 0.3");
-		HelicopterMoveTo heli = GameObject.Find("Gunship(Clone)").GetComponent<HelicopterMoveTo>();
+		HelicopterMoveTo heli = null;
 		ParticleSystem shells = GameObject.Find("FxShells").GetComponent<ParticleSystem>();
 		Vector3 at = GameObject.Find("Striker").transform.position - GameObject.Find("HudCamera").transform.position;
 		Input.touches = new[] { new Touch { position = new Vector2(at.x + 480, at.y + 320), phase = TouchPhase.Stationary } };
 		output = ComponentTests.Output(() =>
 		{
 			int frames = 0;
-			for (; heli.Health > 12 && frames < 600; frames++)
+			for (; (heli = Helis.FirstOrDefault(h => h.Health <= 12)) == null && frames < 600; frames++)
 				Engine.Step(1 / 60f);
 			Assert.True(heli.HeliFireDamage.activeSelf);
 			for (; (frames < 130 || !heli.isDestroyed) && frames < 600; frames++)
@@ -231,7 +236,7 @@ public class GameTests {
 		Assert.Contains("HeliFireDestroy", line);
 		Assert.Contains("Blast(Clone)", line);
 		Assert.Contains("ScoreText=200 TargetText=1/2", line);
-		Assert.True(GameObject.Find("HeliPositions").GetComponent<HeliPositionsController>().heliPositionsDictionary[0]);
+		Assert.Equal(1, GameObject.Find("HeliPositions").GetComponent<HeliPositionsController>().heliPositionsDictionary.Values.Count(free => !free));
 		line = Play("wait 2");
 		Assert.Equal(1, Count(line, "Gunship(Clone)"));
 		Assert.DoesNotContain("Hole(Clone)", line);
@@ -276,14 +281,14 @@ public class GameTests {
 	public void G7_ClearingALevelUnlocksTheNextOnlyFromTheHighestAndShowsTheCompletionScreen ()
 	{
 		Level(1, 1);
-		Assert.DoesNotContain("HudLayer", Play("wait 1.2", "hold Striker 2.5"));
+		Assert.DoesNotContain("HudLayer", Play("wait 3", "hold Striker 2.5"));
 		Assert.Contains("sound: Gunship(Clone) Stop HeliEngine", output);
 		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.Contains("LevelCompletionLayer NextButton HomeButton", Play("wait 5"));
 		Assert.Contains("ad: AdMob.showInterstitial", output);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("Level2 Level3 Lock", Play("tap NextButton"));
-		Play("tap Level1", "wait 1.2", "hold Striker 2.5", "wait 5");
+		Play("tap Level1", "wait 3", "hold Striker 2.5", "wait 5");
 		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.StartsWith("MainMenuScene:", Play("tap HomeButton"));
 	}
@@ -309,6 +314,11 @@ public class GameTests {
 		Assert.Contains("sound: Gunship(Clone) Stop HeliEngine", output);
 		Assert.Equal(best, PlayerPrefs.GetFloat("best_score"));
 		Assert.StartsWith("MainMenuScene:", Play("tap HomeButton"));
+		// Each hit takes two, so health can land on zero exactly: that ends the game too.
+		Level(1);
+		Constants.PlayerHealth = 2;
+		WaitFor(() => Constants.isGameOver);
+		Assert.Equal(0, Constants.PlayerHealth);
 	}
 
 	[Fact]
