@@ -27,7 +27,6 @@ public class FPSGunRotation : MonoBehaviour {
 				
 				for(int i=0;i<touchCount;i++)
 				{
-					Touch touch = Input.GetTouch(i);
 										// Rotate gun in wle VERTICAL
 					rotationY += Input.GetTouch(i).deltaPosition.y * sensitivityY;
 					// Pitch builds up across fingers and frames, clamped to minimumY..maximumY

@@ -215,7 +215,7 @@ public class GameControllerScript : MonoBehaviour {
 			if(HeliPrefab != null)
 			{
 				Debug.Log("Producing Clones");
-				GameObject Parent = Instantiate(HeliPrefab) as GameObject;
+				Instantiate(HeliPrefab);
 				
 			}
 		}

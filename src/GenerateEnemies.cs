@@ -16,7 +16,7 @@ public class GenerateEnemies : MonoBehaviour {
 		{
 			nextEnemy = Time.time + fireRate; 
 			GameObject startPoint = GameObject.Find("EnemyPosition");
-			GameObject clone = (GameObject)Instantiate(enemy,startPoint.transform.position,startPoint.transform.rotation);
+			Instantiate(enemy,startPoint.transform.position,startPoint.transform.rotation);
 			
 		} 
 		

@@ -135,7 +135,7 @@ public class HelicopterMoveTo : MonoBehaviour {
 		isTutorialHeliDestroyed = true;
 		iTween.Stop(gameObject);
 		GameObject.Find("SoundManager").SendMessage("Play_HeliBlast_Sound");
-		GameObject clone = (GameObject)Instantiate(HeliDestroyBlast, gameObject.transform.position,transform.rotation);
+		Instantiate(HeliDestroyBlast, gameObject.transform.position,transform.rotation);
 		GameObject.Find("Broadcaster").GetComponent<EventBroadcaster>().HeliDestroyed();
 		HeliFireDestroy.SetActive(true);
 	}

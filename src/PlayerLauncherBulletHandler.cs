@@ -49,7 +49,7 @@ public class PlayerLauncherBulletHandler : MonoBehaviour {
 		}
 		else
 		{
-			var clone= Instantiate(HeliDestroyBlast, gameObject.transform.position, transform.rotation) as GameObject;
+			Instantiate(HeliDestroyBlast, gameObject.transform.position, transform.rotation);
 		}
 		Destroy(gameObject);
 		Time.timeScale = 1.0f;

@@ -15,7 +15,6 @@ public class ShootBullet1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		bool fireBullet = false;
 
 		if(Input.touchCount > 0)
 		{
