@@ -17,14 +17,14 @@ public class FireButtonScript: MonoBehaviour {
 	void Update () {
 		if(Input.touchCount > 0){
 			
-			int rotateTouchCount=0;
+			int touchIndex=0;
 			Touch[] touches = Input.touches;
 			foreach(Touch touch in touches){
 				
-				// rotateTouchCount follows the foreach position, so GetTouch reads the same touch
+				// touchIndex follows the foreach position, so GetTouch reads the same touch
 				// as the loop element.
-				ray = HudCamera.ScreenPointToRay(new Vector3(Input.GetTouch(rotateTouchCount).position.x,
-				                                             Input.GetTouch(rotateTouchCount).position.y));
+				ray = HudCamera.ScreenPointToRay(new Vector3(Input.GetTouch(touchIndex).position.x,
+				                                             Input.GetTouch(touchIndex).position.y));
 				
 				Debug.Log("Hello");
 				if(Physics.Raycast(ray,out hit)){
@@ -53,7 +53,7 @@ public class FireButtonScript: MonoBehaviour {
 					}
 				}
 				
-				rotateTouchCount++;
+				touchIndex++;
 			}
 		}
 	}
