@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The components put on GameObjects of their own in the stand-in engine (C1-C11 of shared/JOBS.md).
+// The components put on GameObjects of their own in the stand-in engine.
 public class ComponentTests {
 
 	// An empty scene at time 0, running at normal speed.

@@ -4,8 +4,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-// The jobs of the three scenes (M1-M6, L1-L4, G1-G12 of shared/JOBS.md), played through the example
-// host's commands as a player gives them.
+// The jobs of the three scenes, played through the example host's commands as a player gives them.
 public class GameTests {
 
 	static string output;
@@ -37,10 +36,16 @@ public class GameTests {
 		return line.Split(' ').Count(word => word == name);
 	}
 
+	// Keeps all that the waits printed in output.
 	static void WaitFor (System.Func<bool> done, string wait = "wait 1")
 	{
+		string printed = "";
 		for (int i = 0; i < 120 && !done(); i++)
+		{
 			Play(wait);
+			printed += output;
+		}
+		output = printed;
 		Assert.True(done());
 	}
 
@@ -49,7 +54,7 @@ public class GameTests {
 	static GameControllerScript Game { get { return GameObject.Find("GameController").GetComponent<GameControllerScript>(); } }
 
 	[Fact]
-	public void M1_OpeningStoresDefaultsShowsTheOnButtonsPlaysMusicAndOrbitsTheCamera ()
+	public void OpeningStoresDefaultsShowsTheOnButtonsPlaysMusicAndOrbitsTheCamera ()
 	{
 		string line = null;
 		string opening = ComponentTests.Output(() => line = Start());
@@ -75,7 +80,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void M2_M3_SoundAndMusicButtonsSwapAndStoreTheSetting ()
+	public void SoundAndMusicButtonsSwapAndStoreTheSetting ()
 	{
 		Start();
 		Assert.Contains("SoundOffButton", Play("tap SoundOnButton"));
@@ -91,7 +96,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void M4_RateButtonOpensTheStorePageStoresRateAndHides ()
+	public void RateButtonOpensTheStorePageStoresRateAndHides ()
 	{
 		Start();
 		Assert.DoesNotContain("RateButton", Play("tap RateButton"));
@@ -100,7 +105,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void M5_M6_PlayLoadsTheLevelSelectAndEscapeQuits ()
+	public void PlayLoadsTheLevelSelectAndEscapeQuits ()
 	{
 		Start();
 		Assert.StartsWith("SelectLevel:", Play("tap PlayButton"));
@@ -110,7 +115,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L1_TheUnlockedLevelsLoseTheirLockAndALockedOneDoesNothing ()
+	public void TheUnlockedLevelsLoseTheirLockAndALockedOneDoesNothing ()
 	{
 		Start();
 		PlayerPrefs.SetInt("levels_unlocked", 2);
@@ -122,7 +127,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L2_PickingALevelShowsTheLoadingViewAndLoadsTheGame ()
+	public void PickingALevelShowsTheLoadingViewAndLoadsTheGame ()
 	{
 		Start();
 		PlayerPrefs.SetInt("levels_unlocked", 2);
@@ -136,7 +141,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L3_BackButtonAndEscapeReturnToTheMenu ()
+	public void BackButtonAndEscapeReturnToTheMenu ()
 	{
 		Start();
 		Play("tap PlayButton");
@@ -146,7 +151,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L4_LevelMusicPlaysOnlyWhenMusicIsOn ()
+	public void LevelMusicPlaysOnlyWhenMusicIsOn ()
 	{
 		Start();
 		Play("tap PlayButton");
@@ -156,7 +161,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G1_HelicoptersFlyToFreeAttackPositionsTurnAndFireBursts ()
+	public void HelicoptersFlyToFreeAttackPositionsTurnAndFireBursts ()
 	{
 		string line = Level(2);
 		Assert.Contains("ScoreText=0 TargetText=0/2", line);
@@ -167,11 +172,12 @@ public class GameTests {
 		HelicopterMoveTo[] helis = Helis;
 		WaitFor(() => helis.All(heli => System.Math.Abs(heli.transform.position.x) < 0.001f && heli.transform.forward.z < -0.99f), "wait 0.1");
 		Assert.Equal(2, helis.Select(h => h.transform.position.z).Distinct().Count());
+		string waited = output;
 		Assert.Contains("HeliBullet(Clone)", Play("wait 0.5"));
-		Assert.Contains("sound: SoundManager PlayOneShot HeliGunSound", output);
+		Assert.Contains("sound: SoundManager PlayOneShot HeliGunSound", waited + output);
 		Assert.NotEqual(turn, rotor.rotation);
 		Play("wait 3");
-		Assert.True(Constants.PlayerHealth < 500);
+		Assert.True(Constants.PlayerHealth < Constants.playerTotalHealth);
 		// With only the last attack position free, the next helicopter to move takes it.
 		Dictionary<int, bool> free = GameObject.Find("HeliPositions").GetComponent<HeliPositionsController>().heliPositionsDictionary;
 		foreach (int i in free.Keys.ToArray())
@@ -180,20 +186,20 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G2_EachHitTakesTwoHealthAndBelowAThirdTheBloodScreenFlashes ()
+	public void EachHitTakesTwoHealthAndBelowAThirdTheBloodScreenFlashes ()
 	{
 		Level(10);
 		Transform bar = GameObject.Find("HealthBar").transform;
 		WaitFor(() => Constants.PlayerHealth < 300);
 		Assert.Equal(0, Constants.PlayerHealth % 2);
-		Assert.Equal(Constants.PlayerHealth / 500, bar.localScale.x, 3);
+		Assert.Equal(Constants.PlayerHealth / Constants.playerTotalHealth, bar.localScale.x, 3);
 		Assert.Null(GameObject.Find("BloodScreen"));
-		WaitFor(() => Constants.PlayerHealth < 500 / 3f);
+		WaitFor(() => Constants.PlayerHealth < Constants.playerTotalHealth / 3);
 		Assert.Contains("BloodScreen", Play("wait 3"));
 	}
 
 	[Fact]
-	public void G3_DragTurnsThePlayerAndTiltsTheGunWithinSixtyDegreesExceptWhenPaused ()
+	public void DragTurnsThePlayerAndTiltsTheGunWithinSixtyDegreesExceptWhenPaused ()
 	{
 		Level(1);
 		Play("drag 3 0", "drag 0 10");
@@ -207,7 +213,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G4_TheMinigunSpinsUpDamagesAndDestroysAHelicopterAndHolesWhatElseItHits ()
+	public void TheMinigunSpinsUpDamagesAndDestroysAHelicopterAndHolesWhatElseItHits ()
 	{
 		Level(2);
 		int holes = Count(Play("hold Striker 0.2", "wait 0.6"), "Hole(Clone)");
@@ -243,7 +249,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G5_TheWeaponButtonsSwapTheMinigunAndTheLauncher ()
+	public void TheWeaponButtonsSwapTheMinigunAndTheLauncher ()
 	{
 		Level(1);
 		string line = Play("tap LauncherButton");
@@ -257,7 +263,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G6_RocketsDestroyAHelicopterOutrightBlastWhatElseTheyHitAndRunOut ()
+	public void RocketsDestroyAHelicopterOutrightBlastWhatElseTheyHitAndRunOut ()
 	{
 		Level(2);
 		Play("wait 1.2", "tap LauncherButton");
@@ -278,7 +284,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G7_ClearingALevelUnlocksTheNextOnlyFromTheHighestAndShowsTheCompletionScreen ()
+	public void ClearingALevelUnlocksTheNextOnlyFromTheHighestAndShowsTheCompletionScreen ()
 	{
 		Level(1, 1);
 		Assert.DoesNotContain("HudLayer", Play("wait 3", "hold Striker 2.5"));
@@ -294,7 +300,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G8_GameOverStopsTimeStoresABeatenBestScoreAndRetriesWithFullHealth ()
+	public void GameOverStopsTimeStoresABeatenBestScoreAndRetriesWithFullHealth ()
 	{
 		Level(10);
 		Play("wait 1.2", "hold Striker 2.5");
@@ -308,7 +314,7 @@ public class GameTests {
 		Assert.Equal(Game.Score, PlayerPrefs.GetFloat("best_score"));
 		float best = Game.Score;
 		Assert.Contains("ScoreText=0 TargetText=0/10", Play("tap RetryButton"));
-		Assert.Equal(500, Constants.PlayerHealth);
+		Assert.Equal(Constants.playerTotalHealth, Constants.PlayerHealth);
 		Assert.Equal(1, Time.timeScale);
 		WaitFor(() => Constants.isGameOver);
 		Assert.Contains("sound: Gunship(Clone) Stop HeliEngine", output);
@@ -322,7 +328,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G9_PauseStopsTimeUntilResumeAndOffersRetryAndHome ()
+	public void PauseStopsTimeUntilResumeAndOffersRetryAndHome ()
 	{
 		Level(1);
 		Play("wait 0.5", "tap PauseButton");
@@ -343,14 +349,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G10_EscapeDuringPlayReturnsToTheMenu ()
+	public void EscapeDuringPlayReturnsToTheMenu ()
 	{
 		Level(1);
 		Assert.StartsWith("MainMenuScene:", Play("wait 1", "key Escape"));
 	}
 
 	[Fact]
-	public void G11_TheWaveBannerSlidesOutAndBackThenTheLevelSendsItsHelicoptersAgain ()
+	public void TheWaveBannerSlidesOutAndBackThenTheLevelSendsItsHelicoptersAgain ()
 	{
 		Level(1);
 		Transform wave = GameObject.Find("WaveCompleted").transform;
@@ -367,7 +373,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void G12_SoundManagerAndHelicoptersStaySilentWhenSoundAndMusicAreOff ()
+	public void SoundManagerAndHelicoptersStaySilentWhenSoundAndMusicAreOff ()
 	{
 		Start();
 		Play("tap SoundOnButton", "tap MusicOnButton", "tap PlayButton", "tap Level1", "wait 1.2", "hold Striker 2.5", "wait 2");
